@@ -7,6 +7,8 @@ namespace Ixlavio.Common.Geometrie
 {
     public class PolygonS : IEquatable<PolygonS>
     {
+        public const string PunktIstNichtImPolygonEnthalten = "Der Punkt ist nicht im Polygon enthalten.";
+
         public List<PunktS> Punkte = new List<PunktS>();
         public List<LinieS> Randkanten = new List<LinieS>();
         public List<PolygonS> Aussparungen = new List<PolygonS>();
