@@ -422,13 +422,13 @@ namespace Ixlavio.Common.Geometrie
             var schnit_pkts = poly.SchnittPunkteMit(pkt, new PunktS(PunktS.MaxValue, pkt.Y));
             var gem_pkts = OperationenPunktS.GemeinsamePunkteMit(poly.Punkte, schnit_pkts.Distinct().ToList());
 
-            // 2.gemeinsame Schnittpunkte mit höher liegendem Nachbarn
+            // 2.gemeinsame Schnittpunkte mit genau einem höher liegenden Nachbarn
             var anz_pkt = 0;
             foreach (var gem_pkt in gem_pkts)
             {
                 var bef = OperationenPunktS.NachbarVor(poly.Punkte, gem_pkt).Y; // punkt_davor
                 var nach = OperationenPunktS.NachbarNach(poly.Punkte, gem_pkt).Y; // punkt_danach
-                if (bef > pkt.Y || nach > pkt.Y) ++anz_pkt;
+                if (bef > pkt.Y ^ nach > pkt.Y) ++anz_pkt;
             }
             return ((schnit_pkts.Except(gem_pkts).Count() + anz_pkt) % 2) == 1;
         }
@@ -820,8 +820,8 @@ namespace Ixlavio.Common.Geometrie
                 Cy -= a.SchwerPunkt().Y * a.Flaeche() * 6;
             }
 
-            if (pIsOpen) poly.Oeffne();
             if (clockWise) poly.DrehUm();   // das PolyS auf den ursprünglichen Zustand wieder drehen
+            if (pIsOpen) poly.Oeffne();
             return new PunktS(Cx / A / 6, Cy / A / 6);
         }
 
@@ -883,8 +883,8 @@ namespace Ixlavio.Common.Geometrie
             {
                 ret += Math.Sqrt(Math.Pow(poly.Punkte[i+1].X - poly.Punkte[i].X, 2) + Math.Pow(poly.Punkte[i+1].Y - poly.Punkte[i].Y, 2));
             }
-            if (isOpen) poly.Oeffne();
             if (clockWise) poly.DrehUm();   // das PolyS auf den ursprünglichen Zustand wieder drehen
+            if (isOpen) poly.Oeffne();
             return ret;
         }
 
