@@ -124,11 +124,11 @@ namespace Ixlavio.Common.Geometrie
         /// <param name="pkt"> der Punkt der Hinzugufügt wird. </param>
         public static bool FuegePunktHinzu(this PolygonS poly, PunktS pkt)
         {
+            if (poly.Punkte.Contains(pkt)) return false;
             var filledOpen = poly.IstOffen();
             poly.Schliesse();
             var pos = 0;
             var getroffen = false;
-            if (poly.Punkte.Contains(pkt)) return false;
             for (var i = 0; i < poly.Punkte.Count - 1; i++)
             {
                 if (OperationenPunktS.AufLinie(pkt, poly.Punkte[i], poly.Punkte[i + 1]))
