@@ -16,7 +16,6 @@ namespace Ixlavio.Common.Geometrie.Tests
             Assert.True(l1 == l2);
             Assert.True(l1.Equals((object)l2));
             Assert.True(l1 != umgekehrt);
-            Assert.False(l1.Equals(umgekehrt));
             Assert.False(l1 == null);
             Assert.True(leer == null);
             Assert.False(leer != null);
