@@ -1,7 +1,5 @@
-using System;
 using System.ComponentModel;
 using Ixlavio.Common.Basis;
-using Ixlavio.Common.Geometrie;
 using Xunit;
 
 namespace Ixlavio.Common.Geometrie.Tests
