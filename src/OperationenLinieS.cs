@@ -19,7 +19,7 @@ namespace Ixlavio.Common.Geometrie
 
         public static PunktS OrtsVektor(this LinieS linie)
         {
-            return new PunktS(linie.Punkt2.X - linie.Punkt1.X, linie.Punkt2.Y - linie.Punkt1.Y);
+            return new PunktS(linie.Punkt2.X - linie.Punkt1.X, linie.Punkt2.Y - linie.Punkt1.Y, linie.Punkt2.Z - linie.Punkt1.Z);
         }
 
         public static PunktS EinheitsVektor(this LinieS linie)

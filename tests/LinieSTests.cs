@@ -34,6 +34,7 @@ namespace Ixlavio.Common.Geometrie.Tests
                     linie.PunktInAbstand(10), linie.PunktOrthogonalLinksInAbstand(5), linie.MittelPunkt()
                 });
             Assert.True(new LinieS(P(2, 2), P(2, 2)).EinheitsVektor() == new PunktS(0, 0, 0));
+            Assert.True(new LinieS(new PunktS(1, 1, 1), new PunktS(1, 4, 5)).EinheitsVektor() == new PunktS(0, 0.6, 0.8));
         }
 
         [Fact]
