@@ -179,13 +179,13 @@ namespace Ixlavio.Common.Geometrie
                 return 0;
             }
 
-            // X uses a plain > with no tolerance; e.g. (1,0,0) against (0,5,0) gives 1.
-            if (this.X > p.X)
+            // X decides once it differs by at least Toleranz; e.g. (1,0,0) against (0,5,0) gives 1.
+            if ((this.X > p.X) && (Math.Abs(this.X - p.X) >= Toleranz))
             {
                 return 1;
             }
 
-            if ((this.Y > p.Y) && (Math.Abs(this.X - p.X) < Toleranz) && (Math.Abs(this.Z - p.Z) < Toleranz))
+            if ((this.Y > p.Y) && (Math.Abs(this.X - p.X) < Toleranz) && (Math.Abs(this.Y - p.Y) >= Toleranz))
             {
                 return 1;
             }

@@ -48,6 +48,8 @@ namespace Ixlavio.Common.Geometrie.Tests
         [InlineData(0, 5, 0, 1, 0, 0, -1)]
         [InlineData(0, 5, 0, 0, 1, 0, 1)]
         [InlineData(0, 0, 5, 0, 0, 1, 1)]
+        [InlineData(1.0005, 0, 0, 1, 5, 0, -1)]
+        [InlineData(0, 5, 0, 0, 0, 7, 1)]
         public void CompareTo_NachAchsen(double x1, double y1, double z1, double x2, double y2, double z2, int erwartet)
         {
             Assert.Equal(erwartet, new PunktS(x1, y1, z1).CompareTo(new PunktS(x2, y2, z2)));
