@@ -24,12 +24,12 @@ namespace Ixlavio.Common.Geometrie
         /// <summary>
         /// Oben
         /// </summary>
-        [Description("Kollinear")]
+        [Description("Oben")]
         Oben = 3,
         /// <summary>
         /// Unten
         /// </summary>
-        [Description("Kollinear")]
+        [Description("Unten")]
         Unten = 4,
         /// <summary>
         /// Keine
