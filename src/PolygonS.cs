@@ -76,9 +76,9 @@ namespace Ixlavio.Common.Geometrie
             int intStart = 0;
             bool offen = this.IstOffen();
             Schliesse();
-            for (int i = 0; i < Punkte.Count-2; i++)
+            for (int i = 0; i < Punkte.Count-1; i++)
             {
-                if (OperationenPolygonS.GetOrientierung(Punkte[i], Punkte[i + 1],Punkte[i + 2]) == Orientierung.Kollinear)
+                if (i < Punkte.Count - 2 && OperationenPolygonS.GetOrientierung(Punkte[i], Punkte[i + 1],Punkte[i + 2]) == Orientierung.Kollinear)
                 {
                     zuSortierendPunkte.Add(Punkte[i]);
                     zuSortierendPunkte.Add(Punkte[i+1]);
@@ -246,7 +246,7 @@ namespace Ixlavio.Common.Geometrie
                     List<PunktS> zuPrüfen = new List<PunktS>() { itemKante.Punkt1, itemKante.Punkt2,
                                                                     itemKant2.Punkt1, itemKant2.Punkt2};
                     List<PunktS> unique = zuPrüfen.Distinct().ToList();
-                    if (zuPrüfen.Count == unique.Count)
+                    if (zuPrüfen.Count == unique.Count || unique.Count < 3)
                     {
                         continue;
                     }
@@ -575,7 +575,7 @@ namespace Ixlavio.Common.Geometrie
 
         public PolygonS ZieheAb(PolygonS um, PunktS p)
         {
-            foreach (var item in um.Punkte)
+            foreach (var item in um.Punkte.Where((o, i) => um.Punkte.FindIndex(q => ReferenceEquals(q, o)) == i))
             {
                 item.X -= p.X;
                 item.Y -= p.Y;
@@ -586,7 +586,7 @@ namespace Ixlavio.Common.Geometrie
 
         public PolygonS Addiere(PolygonS um, PunktS p)
         {
-            foreach (var item in um.Punkte)
+            foreach (var item in um.Punkte.Where((o, i) => um.Punkte.FindIndex(q => ReferenceEquals(q, o)) == i))
             {
                 item.X += p.X;
                 item.Y += p.Y;

@@ -183,6 +183,11 @@ namespace Ixlavio.Common.Geometrie.Tests
             Assert.Same(poly, poly.ZieheAb(poly, new PunktS(1, 1, 1)));
             GleichePunkte(new[] { new PunktS(-1, -1, -1), new PunktS(1, -1, -1), new PunktS(1, 0, -1), new PunktS(-1, 0, -1) }, poly.Punkte);
             GleichePunkte(Rechteck(0, 0, 2, 1).Punkte, poly.Addiere(poly, new PunktS(1, 1, 1)).Punkte);
+
+            // Geschlossen: der End- ist derselbe Punkt wie der Startpunkt und wird nur einmal verschoben.
+            var umriss = PolygonS.GetRechteckUmriss(P(0, 0), 0, 0, 2, 1);
+            GleichePunkte(new[] { P(1, 1), P(3, 1), P(3, 2), P(1, 2), P(1, 1) }, umriss.Addiere(umriss, P(1, 1)).Punkte);
+            GleichePunkte(PolygonS.GetRechteckUmriss(P(0, 0), 0, 0, 2, 1).Punkte, umriss.ZieheAb(umriss, P(1, 1)).Punkte);
         }
 
         [Fact]
@@ -237,6 +242,9 @@ namespace Ixlavio.Common.Geometrie.Tests
             var lauf = new PolygonS(new List<PunktS> { P(0, 4), P(0, 0), P(3, 0), P(1, 0), P(4, 0), P(4, 4) });
             lauf.SortKollineare(Rechteck(0, 0, 4, 4));
             GleichePunkte(new[] { P(0, 4), P(0, 0), P(1, 0), P(3, 0), P(4, 0), P(4, 4) }, lauf.Punkte);
+            var laufAmEnde = new PolygonS(new List<PunktS> { P(0, 0), P(4, 0), P(4, 4), P(0, 4), P(0, 1), P(0, 3) });
+            laufAmEnde.SortKollineare(Rechteck(0, 0, 4, 4));
+            GleichePunkte(new[] { P(0, 0), P(4, 0), P(4, 4), P(0, 4), P(0, 3), P(0, 1) }, laufAmEnde.Punkte);
 
             var gerundet = new PolygonS(new List<PunktS> { P(0.0004, 1.2346) }) { Randkanten = { new LinieS(P(0.0004, 0), P(1.9996, 0)) } };
             gerundet.Aussparungen.Add(new PolygonS(new List<PunktS> { P(3.1416, 0) }));
@@ -298,6 +306,11 @@ namespace Ixlavio.Common.Geometrie.Tests
 
             poly.EntferneGemeinsameRandKanten(new PolygonS { Randkanten = { new LinieS(c, d), new LinieS(m, c) } });
             Assert.Equal(new[] { new LinieS(a, b), new LinieS(d, a) }, poly.Randkanten);
+
+            // Dieselbe Kante in beiden Richtungen ist nicht kollinear zusammenzufassen.
+            poly.Randkanten = new List<LinieS> { new LinieS(a, b), new LinieS(b, a) };
+            poly.RandKantenAufRaeumen();
+            Assert.Equal(new[] { new LinieS(a, b), new LinieS(b, a) }, poly.Randkanten);
         }
 
         [Fact]
