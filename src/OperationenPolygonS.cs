@@ -51,6 +51,7 @@ namespace Ixlavio.Common.Geometrie
             offset = -offset;
             var neuePunkte = new List<PunktS>(poly.Punkte.Count);
             var cnt = poly.Punkte.Count;
+            if (cnt > 1 && poly.IstGeschlossen()) cnt--; // der wiederholte Endpunkt zählt nicht als eigene Ecke
             for (var i = 0; i < cnt; i++)
             {
                 var i_prev = i - 1;
@@ -74,9 +75,12 @@ namespace Ixlavio.Common.Geometrie
                 var offset2Next = new PunktS((float) (poly.Punkte[i_next].X + n2.X),
                     (float) (poly.Punkte[i_next].Y + n2.Y));
 
-                neuePunkte.Add(SchnittPunktZwischen(offset1Prev, offset1, offset2, offset2Next));
+                // auf einer Geraden sind die verschobenen Kanten parallel und treffen sich im verschobenen Punkt
+                neuePunkte.Add(GetOrientierung(poly.Punkte[i_prev], poly.Punkte[i], poly.Punkte[i_next]) == Orientierung.Kollinear
+                    ? offset1 : SchnittPunktZwischen(offset1Prev, offset1, offset2, offset2Next));
             }
             var neuerPoly = new PolygonS(neuePunkte);
+            if (cnt < poly.Punkte.Count) neuerPoly.Schliesse();
             if (mitAussparungen)
             {
                 foreach (var ausspar in poly.Aussparungen)
@@ -244,8 +248,10 @@ namespace Ixlavio.Common.Geometrie
 
             if (poly2D.Drehsinn() != andererKopie.Drehsinn()) andererKopie.DrehUm();
             if (!poly2D.IstGeschnittenMit(andererKopie)) return new PolygonS();
-            if (poly2D.Beinhaltet(andererKopie)) return new PolygonS(andererKopie);
-            if (andererKopie.Beinhaltet(poly2D)) return new PolygonS(poly2D);
+            if (poly2D.Beinhaltet(andererKopie)) return new PolygonS(andererKopie)
+                { Aussparungen = oeffnungen.Concat(weitereOeffnung).Select(andererKopie.UeberlappeMit).Where(o => o.Punkte.Count > 0).ToList() };
+            if (andererKopie.Beinhaltet(poly2D)) return new PolygonS(poly2D)
+                { Aussparungen = oeffnungen.Concat(weitereOeffnung).Select(poly2D.UeberlappeMit).Where(o => o.Punkte.Count > 0).ToList() };
             poly2D.Schliesse();
             andererKopie.Schliesse();
             var ueberlappung1 = SchnittPunkteMitAndereM(poly2D, andererKopie);

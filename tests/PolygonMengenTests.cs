@@ -25,6 +25,14 @@ namespace Ixlavio.Common.Geometrie.Tests
             Assert.Empty(a.UeberlappeMit(Rechteck(10, 10, 12, 12)).Punkte);
             GleicherUmlauf(Rechteck(1, 1, 2, 2).Punkte, a.UeberlappeMit(Rechteck(1, 1, 2, 2)));
             GleicherUmlauf(a.Punkte, Rechteck(-1, -1, 5, 5).UeberlappeMit(a));
+
+            // Die Aussparungen bleiben, auf das Ergebnis beschnitten.
+            a.Aussparungen.Add(Rechteck(1, 1, 2, 2));
+            Assert.Equal(15, Rechteck(-1, -1, 5, 5).UeberlappeMit(a).Flaeche(), 9);
+            Assert.Equal(15, new List<PolygonS> { a }.Ueberschneidung().Flaeche(), 9);
+            var gross = Rechteck(0, 0, 10, 10);
+            gross.Aussparungen.AddRange(new[] { Rechteck(1, 3, 3, 5), Rechteck(7, 7, 9, 9) });
+            Assert.Equal(14, gross.UeberlappeMit(Rechteck(2, 2, 6, 6)).Flaeche(), 9);
         }
 
         [Fact]
@@ -119,6 +127,12 @@ namespace Ixlavio.Common.Geometrie.Tests
             GleichePunkte(mit.Punkte, alternierend.Punkte);
             GleichePunkte(new[] { P(4, 4), P(6, 4), P(6, 6), P(4, 6) }, alternierend.Aussparungen[0].Punkte);
             GleichePunkte(new[] { P(1, 1), P(9, 1), P(9, 9), P(1, 9) }, poly.Versatz(-1, false).Punkte);
+
+            // Geschlossener Umriss und drei Punkte auf einer Geraden.
+            GleichePunkte(new[] { P(-1, -1), P(11, -1), P(11, 11), P(-1, 11), P(-1, -1) },
+                PolygonS.GetRechteckUmriss(P(0, 0), 0, 0, 10, 10).Versatz(1).Punkte);
+            GleichePunkte(new[] { P(-1, -1), P(5, -1), P(11, -1), P(11, 11), P(-1, 11) },
+                new PolygonS(new List<PunktS> { P(0, 0), P(5, 0), P(10, 0), P(10, 10), P(0, 10) }).Versatz(1).Punkte);
         }
     }
 }
