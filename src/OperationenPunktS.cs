@@ -41,7 +41,7 @@ namespace Ixlavio.Common.Geometrie
         /// </summary>
         public static bool AufLinie(this PunktS testPunkt, PunktS linienPunkt1, PunktS linienPunkt2)
         {
-            //✅ Testpunkt ist kollinear mit den Linienpunkten
+            //Testpunkt ist kollinear mit den Linienpunkten
             if (OperationenPolygonS.GetOrientierung(testPunkt, linienPunkt1, linienPunkt2) != Orientierung.Kollinear)
             {
                 // Not collinear according to GetOrientierung means the point is off the infinite
@@ -49,7 +49,7 @@ namespace Ixlavio.Common.Geometrie
                 return false;
             }
 
-            //✅ Testpunkt ist im Bereich der Linienpunkte
+            //Testpunkt ist im Bereich der Linienpunkte
             if (testPunkt.X - Math.Max(linienPunkt1.X, linienPunkt2.X) < PunktS.Toleranz &&
                 Math.Min(linienPunkt1.X, linienPunkt2.X) - testPunkt.X < PunktS.Toleranz &&
                 testPunkt.Y - Math.Max(linienPunkt1.Y, linienPunkt2.Y) < PunktS.Toleranz &&
@@ -291,7 +291,7 @@ namespace Ixlavio.Common.Geometrie
         /// </summary>
         public static List<PunktS> OrdneNachNeuemStartPunktUm(this List<PunktS> punktListe, PunktS neuerAnfang)
         {
-            //✅Anfangspunkt muss in Polygon sein
+            //Anfangspunkt muss in Polygon sein
             if (!punktListe.Contains(neuerAnfang))
             {
                 // Contains matches within tolerance, so neuerAnfang only has to lie near a list
@@ -301,13 +301,13 @@ namespace Ixlavio.Common.Geometrie
 
             List<PunktS> ergebnis = new List<PunktS>(punktListe);
 
-            //✅Wenn nur ein Punkt übergeben wird einfach den einen Punkt übergeben
+            //Wenn nur ein Punkt übergeben wird einfach den einen Punkt übergeben
             if (ergebnis.Count == 1)
             {
                 return ergebnis;
             }
 
-            //✅Letztel punkt wird bei Punkten von Polygon wiederholt, das raus nehmen
+            //Letztel punkt wird bei Punkten von Polygon wiederholt, das raus nehmen
             if (ergebnis[ergebnis.Count - 1] == ergebnis[0])
             {
                 // A closed polygon list repeats its first point at the end; dropping it keeps that
@@ -372,7 +372,7 @@ namespace Ixlavio.Common.Geometrie
                 return null;
             }
 
-            //✅Falls p1=p2 kommt es zu Konvergenzen (Divison durch 0), deshalb hier diesen Fall abfangen
+            //Falls p1=p2 kommt es zu Konvergenzen (Divison durch 0), deshalb hier diesen Fall abfangen
             if (p1 == p2)
             {
                 // When p1 and p2 coincide, every point is equidistant to both, so the foot of p1
@@ -380,7 +380,7 @@ namespace Ixlavio.Common.Geometrie
                 return p1.LotFussPunktAufLinie(lp1, lp2);
             }
 
-            //✅Haben p1 und p2 denselben Lotfußpunkt auf der Linie, so verläuft die Mittelsenkrechte parallel zur Linie
+            //Haben p1 und p2 denselben Lotfußpunkt auf der Linie, so verläuft die Mittelsenkrechte parallel zur Linie
             if (p1.LotFussPunktAufLinie(lp1, lp2) == p2.LotFussPunktAufLinie(lp1, lp2))
             {
                 // When p1p2 is perpendicular to the line, the perpendicular bisector runs parallel
@@ -403,13 +403,13 @@ namespace Ixlavio.Common.Geometrie
             // instead.
             if (Math.Abs(lp1.X - lp2.X) < PunktS.Toleranz)
             {
-                //✅Senkrechte Linie: zuerst nach y auflösen
+                //Senkrechte Linie: zuerst nach y auflösen
                 y = (-quadratDifferenz / 2 - (p2.X - p1.X) * linienKonstante / (lp1.Y - lp2.Y)) / (p2.Y - p1.Y - (p2.X - p1.X) * (lp2.X - lp1.X) / (lp1.Y - lp2.Y));
                 x = (linienKonstante - y * (lp2.X - lp1.X)) / (lp1.Y - lp2.Y);
             }
             else
             {
-                //✅Sonst zuerst nach x auflösen
+                //Sonst zuerst nach x auflösen
                 x = (-quadratDifferenz / 2 - (p2.Y - p1.Y) * linienKonstante / (lp2.X - lp1.X)) / (p2.X - p1.X - (p2.Y - p1.Y) * (lp1.Y - lp2.Y) / (lp2.X - lp1.X));
                 y = (linienKonstante - x * (lp1.Y - lp2.Y)) / (lp2.X - lp1.X);
             }

@@ -91,7 +91,7 @@ namespace Ixlavio.Common.Geometrie
                 return false;
             }
 
-            //✅Falls beide punkte null sind return true
+            //Falls beide punkte null sind return true
             if (((object)z0 == null) && ((object)z1 == null))
             {
                 return true;
