@@ -254,8 +254,8 @@ namespace Ixlavio.Common.Geometrie
                 { Aussparungen = oeffnungen.Concat(weitereOeffnung).Select(poly2D.UeberlappeMit).Where(o => o.Punkte.Count > 0).ToList() };
             poly2D.Schliesse();
             andererKopie.Schliesse();
-            var ueberlappung1 = SchnittPunkteMitAndereM(poly2D, andererKopie);
-            var ueberlappung2 = SchnittPunkteMitAndereM(andererKopie, poly2D);
+            var ueberlappung1 = SchnittPunkteMitAnderem(poly2D, andererKopie);
+            var ueberlappung2 = SchnittPunkteMitAnderem(andererKopie, poly2D);
             var gemeinsam = new List<PunktS>();
             var start = new PunktS();
             // suche nach dem ersten gemeinsamen Punkt der überlappenden Poly
@@ -333,7 +333,7 @@ namespace Ixlavio.Common.Geometrie
         /// <param name="c"> das zweite Polygon das geschnitten wird </param>
         /// <returns> eine  nach Startpunkt und Ende des <paramref name="b"/> Polygonzuges sortiert Liste der
         /// Punkte von <paramref name="c"/> mit Punkten ohne überschneidungen. </returns>
-        private static List<PunktS> SchnittPunkteMitAndereM(this PolygonS b, PolygonS c)
+        private static List<PunktS> SchnittPunkteMitAnderem(this PolygonS b, PolygonS c)
         {
             var bSchnittc = new List<PunktS>();
             for (var i = 0; i < b.Punkte.Count - 1; i++)
@@ -483,8 +483,8 @@ namespace Ixlavio.Common.Geometrie
             var istOffenc = oeff.IstOffen();
             poly.Schliesse();
             oeff.Schliesse();
-            var ueberlappung1 = SchnittPunkteMitAndereM(poly, oeff);
-            var ueberlappung2 = SchnittPunkteMitAndereM(oeff, poly);
+            var ueberlappung1 = SchnittPunkteMitAnderem(poly, oeff);
+            var ueberlappung2 = SchnittPunkteMitAnderem(oeff, poly);
             var gemeinsam = ueberlappung1.Union(ueberlappung2);
             if (istOffenb) poly.Oeffne();
             if (istOffenc) oeff.Oeffne();

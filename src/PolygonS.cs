@@ -327,8 +327,8 @@ namespace Ixlavio.Common.Geometrie
         {
             var punktePoly = Randkanten.Select(o => o.Punkt1).ToList();
             var poly = new PolygonS(punktePoly);
-            var max = poly.MinPunktBegrenzungsKasten();
-            var abstände = punktePoly.Select(o => o.AbstandZu(max)).ToList();
+            var min = poly.MinPunktBegrenzungsKasten();
+            var abstände = punktePoly.Select(o => o.AbstandZu(min)).ToList();
             var index = abstände.IndexOf(abstände.Min());
 
             var start = Randkanten.First(o => o.Punkt1 == punktePoly[index]);

@@ -28,12 +28,12 @@ namespace Ixlavio.Common.Geometrie
         /// Default per-coordinate equality threshold and rounding grid step.
         /// </summary>
         private static double _toleranz = 0.001d;
-        private static double _maxToleranz = 1000000000000;
-        private static double _minToleranz = -1000000000000;
+        private static double _maxValue = 1000000000000;
+        private static double _minValue = -1000000000000;
 
         public static double Toleranz { get => _toleranz; set => _toleranz = value; }
-        public static double MaxValue { get => _maxToleranz; set => _maxToleranz = value; }
-        public static double MinValue { get => _minToleranz; set => _minToleranz = value; }
+        public static double MaxValue { get => _maxValue; set => _maxValue = value; }
+        public static double MinValue { get => _minValue; set => _minValue = value; }
 
         [Category("Punkt")][Description("Punkt-ID")] public int ID { get => this._iD; set => _iD = value; }
         [Category("Punkt")][Description("X-Koordinate")] public double X { get => _x; set => _x = value; }
