@@ -141,14 +141,12 @@ namespace Ixlavio.Common.Geometrie
             {
                 return;
             }
-            
-            PunktS myBezug = bezug;
 
             //Winkel berechnen
             Dictionary<PunktS, double> dic = new Dictionary<PunktS, double>(Punkte.Count);
             foreach (PunktS pkt in Punkte)
             {
-                dic[pkt] = Math.Atan2(pkt.Y - myBezug.Y, pkt.X - myBezug.X);
+                dic[pkt] = Math.Atan2(pkt.Y - bezug.Y, pkt.X - bezug.X);
             }
             //nach Winkel sortieren
             List<PunktS> queryDistinct = dic.OrderBy(o => o.Value).Select(o => o.Key).ToList();

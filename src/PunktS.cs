@@ -86,11 +86,6 @@ namespace Ixlavio.Common.Geometrie
                 return false;
             }
 
-            if (((object)z0 == null) ^ ((object)z1 == null))
-            {
-                return false;
-            }
-
             //Falls beide punkte null sind return true
             if (((object)z0 == null) && ((object)z1 == null))
             {
@@ -239,9 +234,7 @@ namespace Ixlavio.Common.Geometrie
             }
 
             // Delegates to the tolerance-based Equals(PunktS).
-            var r = p1.Equals(p2);
-
-            if (r.Equals(true))
+            if (p1.Equals(p2))
             {
                 return true;
             }
@@ -262,9 +255,7 @@ namespace Ixlavio.Common.Geometrie
                 return true;
             }
 
-            var r = p1.Equals(p2);
-
-            if (r.Equals(true))
+            if (p1.Equals(p2))
             {
                 return false;
             }
